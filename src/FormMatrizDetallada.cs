@@ -913,11 +913,6 @@ namespace WindowsFormsAppClienteDescarga
             path.BodyEncoding = System.Text.Encoding.UTF8;
             path.IsBodyHtml = true;
 
-            smtp.Credentials = new NetworkCredential("<SMTP_USER>", "<SMTP_PASSWORD>");
-            smtp.EnableSsl = true;
-            smtp.Port = 25;
-            smtp.Host = "smtp.gmail.com";
-
             // Only SmtpException is caught and turned into estado = false. Other exceptions, such
             // as a malformed address rejected by To.Add, propagate to the caller.
             try { smtp.Send(path); }

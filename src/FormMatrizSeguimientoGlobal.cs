@@ -329,7 +329,7 @@ namespace WindowsFormsAppClienteDescarga
                         excelWorksheet.Cells[i + 2, j + 1] = dgView.Rows[i].Cells[j].Value.ToString();
                         Color color = dgView.Rows[i].Cells[j].Style.BackColor;
                         Excel.Range range = (Excel.Range)excelWorksheet.Cells[i + 2, j + 1];
-                        if (radioButtonResumen.Checked == true)
+                        if (radioButtonConteo.Checked == true)
                         {
                             // j is 0-based here, so j > 3 starts colouring at the fifth grid
                             // column, which is Excel column E. The first four columns are left
@@ -761,9 +761,8 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         private void comboBoxEstado_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // ToString never returns null, so this return is never taken. A null SelectedValue
-            // throws on ToString instead.
-            if (comboBoxEstado.SelectedValue.ToString() == null)
+            // Nothing to load while no state is selected.
+            if (comboBoxEstado.SelectedValue == null)
             {
                 return;
             }
@@ -975,10 +974,6 @@ namespace WindowsFormsAppClienteDescarga
 
             email.IsBodyHtml = true;
 
-            smtp.Credentials = new System.Net.NetworkCredential("notificaciones@correo.example", "<SMTP_PASSWORD>");
-            smtp.EnableSsl = true;
-            smtp.Port = 25;
-            smtp.Host = "smtp.gmail.com";
             // Send is synchronous, so the UI thread and the wait cursor stay blocked until the
             // server answers or fails.
             try
@@ -1009,16 +1004,15 @@ namespace WindowsFormsAppClienteDescarga
         }
 
         /// <summary>
-        /// The query handler. The detail/summary choice comes from radioButtonDetalle, while the
-        /// three-day limit is gated on radioButtonDetallado. These are separate controls, so the
-        /// limit applies only when radioButtonDetallado is checked.
+        /// The query handler. The detail/summary choice comes from radioButtonDetalle, and the
+        /// three-day limit applies to the detail.
         /// </summary>
         private void buttonConsultaCarpetas_Click_1(object sender, EventArgs e)
         {
             DateTime DTInicioCheck = dateTimePickerFechaInicial.Value;
             DateTime DTFinalCheck = dateTimePickerFechaFinal.Value;
             
-            if (radioButtonDetallado.Checked == true)
+            if (radioButtonDetalle.Checked == true)
             {
                 TimeSpan difference = DTFinalCheck - DTInicioCheck;
                 // TimeSpan.Days counts whole days and drops the time part. For example, a span of
@@ -1352,6 +1346,7 @@ namespace WindowsFormsAppClienteDescarga
             this.GridViewMatriz.Name = "GridViewMatriz";
             this.GridViewMatriz.Size = new System.Drawing.Size(1238, 381);
             this.GridViewMatriz.TabIndex = 39;
+            this.GridViewMatriz.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.GridViewMatriz_CellFormatting);
             // 
             // buttonConsultaCarpetas
             // 
@@ -1385,6 +1380,7 @@ namespace WindowsFormsAppClienteDescarga
             this.comboBoxEstado.Name = "comboBoxEstado";
             this.comboBoxEstado.Size = new System.Drawing.Size(221, 21);
             this.comboBoxEstado.TabIndex = 36;
+            this.comboBoxEstado.SelectedIndexChanged += new System.EventHandler(this.comboBoxEstado_SelectedIndexChanged);
             // 
             // checkBoxSoloPagos
             // 
