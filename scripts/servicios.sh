@@ -23,16 +23,13 @@ sql() { psql -h 127.0.0.1 -p 54329 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 sql -d postgres -c "DROP DATABASE IF EXISTS elecciones2021 WITH (FORCE)" -c "CREATE DATABASE elecciones2021"
 for f in schema procedures data; do sql -d elecciones2021 -f "$raiz/database/$f.sql" >/dev/null; done
 
-for stub in SqlServer Smtp; do
-  [ -f "$run/$stub.pid" ] && kill "$(cat "$run/$stub.pid")" 2>/dev/null || true
-done
+pkill -f "SqlServerStandIn.dll 14330" || true
+pkill -f "SmtpStandIn.dll 2525" || true
 dotnet build -v q -nologo "$raiz/stubs/SqlServer" >/dev/null
 dotnet build -v q -nologo "$raiz/stubs/Smtp" >/dev/null
 nohup dotnet "$raiz/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" 14330 \
   "Host=127.0.0.1;Port=54329;Username=postgres;Database=elecciones2021" >"$run/SqlServer.log" 2>&1 &
-echo $! >"$run/SqlServer.pid"
 nohup dotnet "$raiz/stubs/Smtp/bin/Debug/net10.0/SmtpStandIn.dll" 2525 "$run/correo" >"$run/Smtp.log" 2>&1 &
-echo $! >"$run/Smtp.pid"
 for puerto in 14330 2525; do
   for i in $(seq 50); do (echo >/dev/tcp/127.0.0.1/$puerto) 2>/dev/null && break; sleep 0.2; done
 done
