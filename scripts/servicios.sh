@@ -23,8 +23,8 @@ sql() { psql -h 127.0.0.1 -p 54329 -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 sql -d postgres -c "DROP DATABASE IF EXISTS elecciones2021 WITH (FORCE)" -c "CREATE DATABASE elecciones2021"
 for f in schema procedures data; do sql -d elecciones2021 -f "$raiz/database/$f.sql" >/dev/null; done
 
-pkill -f "SqlServerStandIn.dll 14330" || true
-pkill -f "SmtpStandIn.dll 2525" || true
+pkill -f "^dotnet .*SqlServerStandIn.dll 14330" || true
+pkill -f "^dotnet .*SmtpStandIn.dll 2525" || true
 dotnet build -v q -nologo "$raiz/stubs/SqlServer" >/dev/null
 dotnet build -v q -nologo "$raiz/stubs/Smtp" >/dev/null
 nohup dotnet "$raiz/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" 14330 \
