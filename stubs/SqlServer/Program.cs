@@ -61,16 +61,26 @@ class Sesion
             {
                 byte tipo = LeeMensaje();
                 var r = new MemoryStream();
-                switch (tipo)
+                try
                 {
-                    case 0x12: Prelogin(r); break;
-                    case 0x10: Login(r); break;
-                    case 0x03: Rpc(r); break;
-                    case 0x01:
-                        SaltaEncabezados();
-                        Ejecuta(r, Encoding.Unicode.GetString(datos, pos, datos.Length - pos), new List<Parametro>(), 0xFD);
-                        break;
-                    default: Done(r, 0xFD, tipo == 0x06 ? 0x20 : 0, 0); break;
+                    switch (tipo)
+                    {
+                        case 0x12: Prelogin(r); break;
+                        case 0x10: Login(r); break;
+                        case 0x03: Rpc(r); break;
+                        case 0x01:
+                            SaltaEncabezados();
+                            Ejecuta(r, Encoding.Unicode.GetString(datos, pos, datos.Length - pos), new List<Parametro>(), 0xFD);
+                            break;
+                        default: Done(r, 0xFD, tipo == 0x06 ? 0x20 : 0, 0); break;
+                    }
+                }
+                catch (Exception ex) when (ex is not IOException)
+                {
+                    // A request this stand-in can't read is answered as SQL Server answers an error.
+                    r = new MemoryStream();
+                    Error(r, ex.Message);
+                    Done(r, 0xFD, 0x02, 0);
                 }
                 Envia(r.ToArray());
             }
@@ -334,7 +344,8 @@ class Sesion
                         BVarchar(v, salidas[s].Nombre);
                         v.WriteByte(0x01);
                         v.Write(new byte[6]);
-                        EscribeColumna(v, valor is DBNull ? typeof(int) : valor.GetType(), new[] { new object[] { valor } }, 0, "");
+                        var tipo = valor is DBNull ? typeof(int) : valor.GetType();
+                        EscribeValor(v, tipo, valor, EscribeColumna(v, tipo, new[] { new object[] { valor } }, 0));
                         respuesta.WriteByte(0xAC);
                         respuesta.Write(v.ToArray());
                     }
@@ -348,7 +359,7 @@ class Sesion
                 filasAfectadas = Math.Max(lector.RecordsAffected, 0);
             } while (lector.NextResult());
         }
-        catch (Exception ex) when (ex is NpgsqlException || ex is ArgumentException || ex is NotSupportedException || ex is InvalidCastException)
+        catch (Exception ex)
         {
             Error(r, ex is PostgresException pg ? pg.MessageText : ex.Message);
             Done(r, done == 0xFF ? (byte)0xFE : (byte)0xFD, 0x02, 0);
@@ -403,7 +414,7 @@ class Sesion
         for (int c = 0; c < columnas.Count; c++)
         {
             s.Write(new byte[] { 0, 0, 0, 0, 0x01, 0x00 });
-            escalas[c] = EscribeColumna(s, Tipo(lector, columnas[c]), filas, c, null);
+            escalas[c] = EscribeColumna(s, Tipo(lector, columnas[c]), filas, c);
             BVarchar(s, lector.GetName(columnas[c]));
         }
         foreach (var fila in filas)
@@ -417,11 +428,10 @@ class Sesion
     static Type Tipo(NpgsqlDataReader lector, int i) => lector.GetFieldType(i) == typeof(DateOnly) ? typeof(DateTime) : lector.GetFieldType(i);
 
     /// <summary>
-    /// Writes the TYPE_INFO of a column of that .NET type (the scale of a decimal column is the
-    /// largest among its values) and returns the scale; with a name given (a RETURNVALUE), the
-    /// value of the first row follows.
+    /// Writes the TYPE_INFO of column c, of that .NET type, and returns its scale: that of a
+    /// decimal column is the largest among its values.
     /// </summary>
-    static byte EscribeColumna(Stream s, Type tipo, IList<object[]> filas, int c, string valorDe)
+    static byte EscribeColumna(Stream s, Type tipo, IList<object[]> filas, int c)
     {
         byte escala = 0;
         if (tipo == typeof(int) || tipo == typeof(short)) s.Write(new byte[] { 0x26, 4 });
@@ -437,7 +447,6 @@ class Sesion
         }
         else if (tipo == typeof(byte[])) s.Write(new byte[] { 0xA5, 0xFF, 0xFF });
         else { s.Write(new byte[] { 0xE7, 0xFF, 0xFF }); s.Write(Collation); }
-        if (valorDe != null) EscribeValor(s, tipo, filas[0][c], escala);
         return escala;
     }
 
