@@ -208,29 +208,13 @@ AS $$ SELECT
     fnDoc($1, 189),
     fnDoc($1, 190) $$;
 
-CREATE TYPE tMatriz AS ("CONCEPTO" text, "Tipo de Gasto" text, "Agrupador" text,
-    "Aviso Contr" int,
-    "Factura" int,
-    "XML" int,
-    "Pago" int,
-    "Contrato" int,
-    "Audio/Video" int,
-    "Imagen/Foto" int,
-    "Hoja Mem" int,
-    "Cred Elec" int,
-    "Recibo Int" int,
-    "Permiso Coloc" int,
-    "Kardex" int,
-    "Relación Porm" int,
-    "Cotización" int,
-    "Expediente" int,
-    "Otros" int,
-    "REL" int,
-    "Estado Cta" int,
-    "Acuse" int);
+-- The row of the evidence matrix: CONCEPTO, Tipo de Gasto, Agrupador and the document columns.
+CREATE VIEW vMatriz AS
+SELECT v.Concepto AS "CONCEPTO", v.Evento AS "Tipo de Gasto", v.Agrupador AS "Agrupador", d.*
+FROM vRegistro v, LATERAL fnDocs(v.IdRegistroMatriz) d;
 
 CREATE FUNCTION spMatrizDetallada(pIdCandidato int, pIdPeriodo text, pFechaInicial text, pFechaFinal text, pEstatus int, pIdEstado int)
-RETURNS SETOF tMatriz LANGUAGE sql
+RETURNS SETOF vMatriz LANGUAGE sql
 AS $$ SELECT v.Concepto, v.Evento, v.Agrupador, d.* FROM vRegistro v, LATERAL fnDocs(v.IdRegistroMatriz) d
       WHERE v.IdCandidato = pIdCandidato AND fnCoincide(pIdEstado::text, v.IdEstado)
         AND fnEnConsulta(v, pIdPeriodo, pFechaInicial, pFechaFinal, pEstatus)
@@ -253,29 +237,14 @@ AS $$ SELECT ($2 = -3 OR v.IdCandidato = $2) AND fnCoincide($7, v.IdEstado) AND 
          AND (fnCoincide($8, -1) OR EXISTS (SELECT 1 FROM RegistroArchivos a WHERE a.IdRegistroMatriz = v.IdRegistroMatriz
                                             AND a.IdDocumento::text = $8 AND NOT a.Borrado)) $$;
 
-CREATE TYPE tSeguimiento AS ("Estado" text, "Candidato" text, "CONCEPTO" text, "Tipo de Gasto" text, "Agrupador" text,
-    "Aviso Contr" int,
-    "Factura" int,
-    "XML" int,
-    "Pago" int,
-    "Contrato" int,
-    "Audio/Video" int,
-    "Imagen/Foto" int,
-    "Hoja Mem" int,
-    "Cred Elec" int,
-    "Recibo Int" int,
-    "Permiso Coloc" int,
-    "Kardex" int,
-    "Relación Porm" int,
-    "Cotización" int,
-    "Expediente" int,
-    "Otros" int,
-    "REL" int,
-    "Estado Cta" int,
-    "Acuse" int);
+-- Its row: Estado, Candidato, then the matrix columns.
+CREATE VIEW vSeguimiento AS
+SELECT e.Estado AS "Estado", v.Candidato AS "Candidato", v.Concepto AS "CONCEPTO", v.Evento AS "Tipo de Gasto",
+       v.Agrupador AS "Agrupador", d.*
+FROM vRegistro v JOIN Estado e ON e.IdEstado = v.IdEstado, LATERAL fnDocs(v.IdRegistroMatriz) d;
 
 CREATE FUNCTION spMatrizResumenDetalladaSeguimiento(pIdCandidato int, pIdPeriodo text, pFechaInicial text, pFechaFinal text,
-    pEstatus int, pIdEstado text, pSoloPagos text) RETURNS SETOF tSeguimiento LANGUAGE sql
+    pEstatus int, pIdEstado text, pSoloPagos text) RETURNS SETOF vSeguimiento LANGUAGE sql
 AS $$ SELECT e.Estado, v.Candidato, v.Concepto, v.Evento, v.Agrupador, d.*
       FROM vRegistro v JOIN Estado e ON e.IdEstado = v.IdEstado, LATERAL fnDocs(v.IdRegistroMatriz) d
       WHERE fnSeguimiento(v, pIdCandidato, pIdPeriodo, pFechaInicial, pFechaFinal, pEstatus, pIdEstado, pSoloPagos)
