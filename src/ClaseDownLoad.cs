@@ -167,8 +167,8 @@ namespace WindowsFormsAppClienteDescarga
 
         /// <summary>
         /// Sends a whole DataTable as one table-valued parameter. Its columns must match, in order
-        /// and type, the table type that SPInsertaValidaRFC declares. Failures are swallowed, so
-        /// the caller gets no signal that nothing was written.
+        /// and type, the table type that SPInsertaValidaRFC declares. A failure is thrown on to the
+        /// caller.
         /// </summary>
         public void ActualizaRFCSAT(DataTable dtRFC)
         {
@@ -184,13 +184,13 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
         /// Stages budget rows from a DataTable, typically one built from an Excel sheet, into
         /// SPInsertaCargaPresupesto. The column layout must match the server table type. Errors are
-        /// swallowed and nothing is returned.
+        /// thrown on to the caller.
         /// </summary>
         public void CargaExcelPPto(DataTable dtPPto)
         {
@@ -204,7 +204,7 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         public void CargaExcelPPtoTechos(DataTable dtPPto)
@@ -219,7 +219,7 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
@@ -256,12 +256,12 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
         /// Moves the staged and validated budget into the live tables through spCargaPresupuesto.
-        /// Because errors are swallowed, a caller cannot tell whether the load happened.
+        /// Errors are thrown on, so a caller knows when the load did not happen.
         /// </summary>
         public void CargaPptoValidado()
         {
@@ -274,7 +274,7 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace WindowsFormsAppClienteDescarga
                 comm.ExecuteNonQuery();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
@@ -667,8 +667,7 @@ namespace WindowsFormsAppClienteDescarga
 
         /// <summary>
         /// Sends the new password to spActualizaPassword as given, with no processing in this
-        /// method. Errors are swallowed and the method returns nothing, so a failed change looks
-        /// the same as a successful one.
+        /// method. Errors are thrown on, so a failed change is not taken for a successful one.
         /// </summary>
         public void fnActualizaPw(int pIdUsuario, string pPw) {
             ConexionDatos obj = new ConexionDatos();
@@ -683,7 +682,7 @@ namespace WindowsFormsAppClienteDescarga
                 obj.getConexion().Close();
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         /// <summary>
@@ -892,7 +891,7 @@ namespace WindowsFormsAppClienteDescarga
                     // value is read after ExecuteNonQuery.
                     return Convert.ToString(comm.Parameters["@pDoc"].Value.ToString());
                 }
-                catch (Exception ex) { return "0"; }
+                catch (Exception ex) { throw; }
             }
         }
 
@@ -912,7 +911,7 @@ namespace WindowsFormsAppClienteDescarga
                     conn.Close();
                     return Convert.ToInt32(comm.Parameters["@pDisponible"].Value.ToString());
                 }
-                catch (Exception ex) { return 0; }
+                catch (Exception ex) { throw; }
             }
         }
 

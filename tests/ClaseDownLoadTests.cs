@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using WindowsFormsAppClienteDescarga;
 using Xunit;
@@ -82,6 +83,13 @@ namespace Tests
             datos.ActualizaRFCSAT(Tabla(columnas, new object[] { "LOAA800101AB1", "Ana López Ruiz", "Cancelado" }));
             Assert.Equal(2L, Ayuda.Valor("SELECT count(*) FROM validarfc"));
             Assert.Equal("Ana López Ruiz|Cancelado", Ayuda.Valor("SELECT nombre || '|' || estatus FROM validarfc WHERE rfc = 'LOAA800101AB1'"));
+        }
+
+        [Fact]
+        public void UnaCargaQueElServidorRechazaLanzaElError()
+        {
+            Assert.Throws<SqlException>(() => datos.CargaExcelPPto(Tabla(new[] { "IdEstado", "IdDistrito", "IdConcepto", "IdEvento", "Monto" }, new object[] { 1, 101, 1, 11, "mil" })));
+            Assert.Throws<SqlException>(() => datos.ActualizaRFCSAT(Tabla(new[] { "RFC", "Nombre", "Estatus" }, new object[] { null, "Sin RFC", "Activo" })));
         }
 
         [Fact]
