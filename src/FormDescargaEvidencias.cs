@@ -350,58 +350,58 @@ namespace WindowsFormsAppClienteDescarga
         #region Carga Combos LLenado
         protected void CargaPeriodo()
         {
-            comboBoxPeriodo.DataSource = CDLoad.fnCargaPeriodo();
             comboBoxPeriodo.DisplayMember = "Periodo";
             comboBoxPeriodo.ValueMember = "idperiodo";
+            comboBoxPeriodo.DataSource = CDLoad.fnCargaPeriodo();
         }
 
         protected void CargaCandidatura(int pIdUsuario)
         {
-            comboBoxCandidatura.DataSource = CDLoad.fnCargaCandidatura(pIdUsuario);
             comboBoxCandidatura.DisplayMember = "DescripcionNivel";
             comboBoxCandidatura.ValueMember = "IdNivel";
+            comboBoxCandidatura.DataSource = CDLoad.fnCargaCandidatura(pIdUsuario);
         }
 
         protected void CargaDistrito(string pIdCandidatura, string pIdEstado, string pIdUsuario)
         {
-            comboBoxDistrito.DataSource = CDLoad.fnCargaDistrito(pIdCandidatura, pIdEstado, pIdUsuario);
             comboBoxDistrito.DisplayMember = "Distrito";
             comboBoxDistrito.ValueMember = "IdDistrito";
+            comboBoxDistrito.DataSource = CDLoad.fnCargaDistrito(pIdCandidatura, pIdEstado, pIdUsuario);
         }
 
         protected void CargaCandidato(string pIdCandidatura, string pIdEstado, string pIDdistrito, int IdUsuario)
         {
-            comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
             comboBoxCandidato.DisplayMember = "Candidato";
             comboBoxCandidato.ValueMember = "IdCandidato";
+            comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
         }
 
         protected void CargaConcepto(string pIdCandidato)
         {
-            comboBoxConcepto.DataSource = CDLoad.fnCargaConcepto(pIdCandidato);
             comboBoxConcepto.DisplayMember = "Concepto";
             comboBoxConcepto.ValueMember = "IdConcepto";
+            comboBoxConcepto.DataSource = CDLoad.fnCargaConcepto(pIdCandidato);
         }
 
         protected void CargaConceptoTipoGasto(string pIdConcepto, string pIdCandidato)
         {
-            comboBoxTipoGasto.DataSource = CDLoad.fnCargaEvento(pIdConcepto, pIdCandidato);
             comboBoxTipoGasto.DisplayMember = "Evento";
             comboBoxTipoGasto.ValueMember = "IdEvento";
+            comboBoxTipoGasto.DataSource = CDLoad.fnCargaEvento(pIdConcepto, pIdCandidato);
         }
 
         protected void CargaDocumento(string pIdEvento, string pIdConcepto, string pIdCandidato)
         {
-            comboBoxDocumento.DataSource = CDLoad.fnCargaDocumento(pIdEvento, pIdConcepto, pIdCandidato);
             comboBoxDocumento.DisplayMember = "Documento";
             comboBoxDocumento.ValueMember = "IdDocumento";
+            comboBoxDocumento.DataSource = CDLoad.fnCargaDocumento(pIdEvento, pIdConcepto, pIdCandidato);
         }
 
         protected void CargaEstadoCandidatura(int pIdUsuario, string pIdCandoidatura)
         {
-            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
             comboBoxEstado.DisplayMember = "Estado";
             comboBoxEstado.ValueMember = "IdEstado";
+            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
         }
         #endregion
         #region Logica de cuando cambia las comboBox

@@ -48,7 +48,11 @@ namespace WindowsFormsAppClienteDescarga
             if (pPeriodo == "")
             { pPeriodo = "0"; }
             int pIdCandidato = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
-            int pIdEstado = Convert.ToInt32(comboBoxEstado.SelectedValue.ToString());
+            String pEstado = comboBoxEstado.SelectedValue.ToString();
+            // The TODOS state has an empty value too, and is sent as 0, all states.
+            if (pEstado == "")
+            { pEstado = "0"; }
+            int pIdEstado = Convert.ToInt32(pEstado);
             // Dates are passed as yyyy-MM-dd strings, so the time part of each picker is dropped.
             DataTableMatriz = CDLoad.fnCargaMatriz(pIdCandidato, pPeriodo, pFechaIni.ToString("yyyy-MM-dd"), pFechaFin.ToString("yyyy-MM-dd"), pCancelados, pIdEstado);
             GridViewMatriz.DataSource = DataTableMatriz;
@@ -157,9 +161,9 @@ namespace WindowsFormsAppClienteDescarga
         protected void CargaPeriodo()
         {
 
-            comboBoxPeriodo.DataSource = CDLoad.fnCargaPeriodo();
             comboBoxPeriodo.DisplayMember = "Periodo";
             comboBoxPeriodo.ValueMember = "idperiodo";
+            comboBoxPeriodo.DataSource = CDLoad.fnCargaPeriodo();
         }
         /// <summary>
         /// Periods load before states. The state binding fires SelectedIndexChanged, which in turn
@@ -218,15 +222,15 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         protected void CargaCandidato(string pIdCandidatura, string pIdEstado, string pIDdistrito, int IdUsuario)
         {
-            comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
             comboBoxCandidato.DisplayMember = "Candidato";
             comboBoxCandidato.ValueMember = "IdCandidato";
+            comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
         }
         protected void CargaEstadoCandidatura(int pIdUsuario, String pIdCandoidatura)
         {
-            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
             comboBoxEstado.DisplayMember = "Estado";
             comboBoxEstado.ValueMember = "IdEstado";
+            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
         }
 
   

@@ -234,9 +234,9 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         protected void CargaPeriodo()
         {
-            comboBoxPeriodo.DataSource = CDLoad.fnCargaPeriodo();
             comboBoxPeriodo.DisplayMember = "Periodo";
             comboBoxPeriodo.ValueMember = "idperiodo";
+            comboBoxPeriodo.DataSource = CDLoad.fnCargaPeriodo();
         }
         private void FormMatrizDetallada_Load(object sender, EventArgs e)
         {
@@ -261,18 +261,18 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         protected void CargaCandidato(string pIdCandidatura, string pIdEstado, string pIDdistrito, int IdUsuario)
         {
-            comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
             comboBoxCandidato.DisplayMember = "Candidato";
             comboBoxCandidato.ValueMember = "IdCandidato";
+            comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
         }
         /// <summary>
         /// Binds the states for this user. The form reads IdEstado through SelectedValue.
         /// </summary>
         protected void CargaEstadoCandidatura(int pIdUsuario, string pIdCandoidatura)
         {
-            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
             comboBoxEstado.DisplayMember = "Estado";
             comboBoxEstado.ValueMember = "IdEstado";
+            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
         }
 
         /// <summary>

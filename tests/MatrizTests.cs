@@ -37,6 +37,10 @@ namespace Tests
         {
             Assert.Equal(new[] { "TODOS", "Precampaña 2021", "Campaña 2021" }, Ayuda.Lista(forma, "comboBoxPeriodo"));
             Assert.Equal(new[] { "TODOS", "Jalisco" }, Ayuda.Lista(forma, "comboBoxEstado"));
+            Assert.Equal(new[] { "TODOS", "Ana López", "Bruno Díaz" }, Ayuda.Lista(forma, "comboBoxCandidato"));
+            Ayuda.Elige(forma, "comboBoxCandidato", "Ana López");
+            Assert.Empty(Ayuda.Clic(forma, "buttonConsultaCarpetas"));
+            Assert.Equal(3, grid.Rows.Count);
             Consulta();
             Ayuda.Elige(forma, "comboBoxEstado", "TODOS");
             Ayuda.Elige(forma, "comboBoxEstado", "Jalisco");
