@@ -284,20 +284,21 @@ namespace WindowsFormsAppClienteDescarga
                         cambiocolor = dgView.Rows[j].Cells[i].Style.BackColor;
                         dRange = (Excel.Range)wSheet.Cells[j + 2, i + 1];
 
-                        // Colouring is applied only in summary mode, and only from the fifth
-                        // column on (i > 3). The leading columns are labels.
+                        // Colouring is applied only in summary mode, and only from the fourth
+                        // column on (i > 2), the first document column. The leading columns are
+                        // labels.
                         if (radioButtonResumen.Checked == true)
                         {
-                            if (dgView.Rows[j].Cells[i].Value.ToString() == "0" && i > 3)
+                            if (dgView.Rows[j].Cells[i].Value.ToString() == "0" && i > 2)
                             {
                                 wSheet.Range[dRange, dRange].Interior.Color = ColorTranslator.ToOle(Color.Salmon);
                             }
-                            if (i > 3)
+                            if (i > 2)
                             {
-                                // Convert.ToInt32 requires every column past index 3 to hold an
+                                // Convert.ToInt32 requires every column past index 2 to hold an
                                 // integer in summary mode. A value of -1 matches neither test and
                                 // stays uncoloured, which matches the white cells in the grid.
-                                if (Convert.ToInt32(dgView.Rows[j].Cells[i].Value.ToString()) > 0 && i > 3)
+                                if (Convert.ToInt32(dgView.Rows[j].Cells[i].Value.ToString()) > 0 && i > 2)
                                 {
                                     wSheet.Range[dRange, dRange].Interior.Color = ColorTranslator.ToOle(Color.GreenYellow);
                                 }
@@ -334,30 +335,28 @@ namespace WindowsFormsAppClienteDescarga
         }
 
         /// <summary>
-        /// Colours each document column by the value shown in the cell. The checks run in sequence,
-        /// so a later match overrides an earlier one. "0" marks missing evidence (salmon), "-1"
-        /// hides the cell with white on white, and anything else counts as captured (green).
+        /// Colours each document column by the whole value shown in the cell. "0" marks missing
+        /// evidence (salmon), "-1" hides the cell with white on white, and anything else, such as
+        /// a count of 10, counts as captured (green).
         /// </summary>
         private void GridViewMatriz_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             DataGridView a = sender as DataGridView;
             if (a.Columns[e.ColumnIndex].Name == "Factura")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                // This runs after the "0" test, so a value containing both "0" and "-1", such as
-                // "-10", ends up white.
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                // The single & evaluates both Contains calls. The result is the same as with &&
+                // The single & evaluates both Equals calls. The result is the same as with &&
                 // because neither call has side effects.
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -365,17 +364,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "XML")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -383,17 +382,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Pago")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -401,17 +400,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Contrato")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -419,17 +418,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Aviso Contr")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -437,17 +436,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Audio/Video")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -455,17 +454,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Imagen/Foto")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -473,17 +472,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Hoja Mem")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -491,17 +490,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Cred Elec")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -509,17 +508,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Recibo Int")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -527,17 +526,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Permiso Coloc")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -545,17 +544,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Kardex")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -563,17 +562,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Relación Porm")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -581,17 +580,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Cotización")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -599,17 +598,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Expediente")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -617,17 +616,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Otros")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -635,17 +634,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "REL")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -653,17 +652,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Estado Cta")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -671,17 +670,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (a.Columns[e.ColumnIndex].Name == "Acuse")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -784,8 +783,7 @@ namespace WindowsFormsAppClienteDescarga
 
         /// <summary>
         /// Builds the HTML table sent in the email body. It uses the same colour scheme as the
-        /// grid, but matches the whole cell value exactly instead of using Contains. A null table
-        /// throws before anything is built.
+        /// grid, matching the whole cell value. A null table throws before anything is built.
         /// </summary>
         public static string ConvertToHtmlFile(DataTable targetTable)
         {

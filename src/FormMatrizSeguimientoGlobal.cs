@@ -379,28 +379,26 @@ namespace WindowsFormsAppClienteDescarga
         {
 
             DataGridView datalistado = sender as DataGridView;
-            // Every column below follows the same three-way rule on the cell text. A text holding
-            // the character 0 turns salmon, the exact marker -1 is painted white on white so it is
-            // hidden, and anything else turns green. These are substring tests, not equality
-            // tests, so a text such as 10 also takes the salmon colour. The -1 test runs after the
-            // 0 test, and since "-1" holds no 0 the two never overlap.
+            // Every column below follows the same three-way rule on the whole cell text. 0 turns
+            // salmon, the marker -1 is painted white on white so it is hidden, and anything else,
+            // such as 10, turns green.
             if (datalistado.Columns[e.ColumnIndex].Name == "Factura")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
                 // The white foreground on a white background is what hides the -1 marker. Changing
                 // either colour makes the marker visible in the grid.
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
                 // The single & evaluates both sides, so for a null Value both ToString calls are
                 // reached. Both fail the same way as the earlier tests.
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -408,17 +406,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "XML")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -426,17 +424,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Pago")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -444,17 +442,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Contrato")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -462,17 +460,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Aviso Contr")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -480,17 +478,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Audio/Video")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -498,17 +496,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Imagen/Foto")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -516,17 +514,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Hoja Mem")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -534,17 +532,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Cred Elec")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -552,17 +550,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Recibo Int")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -570,17 +568,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Permiso Coloc")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -588,17 +586,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Kardex")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -606,17 +604,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Relación Porm")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -624,17 +622,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Cotización")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -642,17 +640,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Expediente")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -660,17 +658,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Otros")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -678,17 +676,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "REL")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -696,17 +694,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Estado Cta")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -714,17 +712,17 @@ namespace WindowsFormsAppClienteDescarga
             }
             if (datalistado.Columns[e.ColumnIndex].Name == "Acuse")
             {
-                if (e.Value.ToString().Contains("0"))
+                if (e.Value.ToString().Equals("0"))
                 {
                     e.CellStyle.BackColor = Color.Salmon;
                     e.CellStyle.ForeColor = Color.Black;
                 }
-                if (e.Value.ToString().Contains("-1"))
+                if (e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.White;
                     e.CellStyle.ForeColor = Color.White;
                 }
-                if (!e.Value.ToString().Contains("0") & !e.Value.ToString().Contains("-1"))
+                if (!e.Value.ToString().Equals("0") & !e.Value.ToString().Equals("-1"))
                 {
                     e.CellStyle.BackColor = Color.GreenYellow;
                     e.CellStyle.ForeColor = Color.Black;
@@ -884,9 +882,7 @@ namespace WindowsFormsAppClienteDescarga
                     // uncoloured.
                     if (column.ColumnName != "Concepto" & column.ColumnName != "Tipo de Gasto" & column.ColumnName != "Agrupador")
                     {
-                        // Here the colour test is exact equality, not the substring test used in
-                        // the grid. For example, a value of 10 is salmon in the grid but green in
-                        // this mail.
+                        // Here the colour test is exact equality, as in the grid.
                         if (FilaContenido == "0")
                         {
                             stringBuilder.Append("<td align='left' valign='top' bgcolor='Salmon' >");

@@ -51,11 +51,12 @@ namespace Tests
         [Fact]
         public void ResumenMuestraLaMatrizDelCandidatoConSusColores()
         {
+            Ayuda.Valor("INSERT INTO RegistroArchivos SELECT 100 + n, 1, 173, 'factura-' || n || '.pdf', '', false FROM generate_series(1, 9) n");
             Consulta();
             Assert.Equal(22, grid.Columns.Count);
             Assert.Equal(new[] { "AGR-0001", "AGR-0002", "AGR-0003" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Agrupador"].Value).OrderBy(a => a));
             var fila = Fila("AGR-0001");
-            Assert.Equal(new object[] { 0, 1, 1, 1, 1, -1, 2 }, Enumerable.Range(3, 7).Select(i => fila.Cells[i].Value));
+            Assert.Equal(new object[] { 0, 10, 1, 1, 1, -1, 2 }, Enumerable.Range(3, 7).Select(i => fila.Cells[i].Value));
             var colores = Ayuda.Colores(grid);
             Assert.Equal(Color.GreenYellow, colores[fila.Index + "/Factura"]);
             Assert.Equal(Color.Salmon, colores[fila.Index + "/Aviso Contr"]);
@@ -93,7 +94,7 @@ namespace Tests
             Assert.Equal("Factura", libro[0][4].Texto);
             Assert.Contains("font-weight:bold", libro[0][4].Estilo);
             var fila = libro.Single(f => f[2].Texto == "AGR-0002");
-            Assert.Equal(("", "0"), fila[3]);
+            Assert.Equal(("background:#FA8072;", "0"), fila[3]);
             Assert.Equal(("background:#ADFF2F;", "1"), fila[4]);
             Assert.Equal(("background:#FA8072;", "0"), fila[6]);
             Assert.Equal(("", "-1"), fila[8]);

@@ -66,12 +66,14 @@ namespace Tests
         [Fact]
         public void ResumenSumaLosDocumentosPorCandidato()
         {
+            Ayuda.Valor("INSERT INTO RegistroArchivos SELECT 100 + n, 1, 178, 'foto-' || n || '.jpg', '', false FROM generate_series(1, 7) n");
             Ayuda.Control<RadioButton>(forma, "radioButtonConteo").Checked = true;
             Ayuda.Clic(forma, "buttonConsultaCarpetas");
             Assert.Equal(new[] { "Estado", "Distrito", "Candidato", "Agrupadores", "Aviso Contr", "Factura" }, grid.Columns.Cast<DataGridViewColumn>().Take(6).Select(c => c.Name));
             Assert.Equal(new[] { "Ana López", "Bruno Díaz" }, Columna("Candidato"));
             Assert.Equal(new[] { "3", "1" }, Columna("Agrupadores"));
-            Assert.Equal(new[] { "3", "1" }, Columna("Imagen/Foto"));
+            Assert.Equal(new[] { "10", "1" }, Columna("Imagen/Foto"));
+            Assert.Equal(Color.GreenYellow, Ayuda.Colores(grid)["0/Imagen/Foto"]);
             Assert.Equal(new[] { "-1", "-1" }, Columna("Audio/Video"));
         }
 
