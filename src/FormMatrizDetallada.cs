@@ -326,6 +326,9 @@ namespace WindowsFormsAppClienteDescarga
             }
             catch
             {
+                // The hidden instance started above is ended, so no Excel is left running.
+                if (exApp != null)
+                    exApp.Quit();
                 MessageBox.Show("Error");
             }
             finally

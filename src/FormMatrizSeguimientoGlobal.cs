@@ -279,7 +279,7 @@ namespace WindowsFormsAppClienteDescarga
         /// Builds a new visible Excel workbook from the grid, with a bold silver header row and
         /// landscape letter page setup. In summary mode it colours count cells salmon for 0 and
         /// green for positive values. Any exception shows a bare "Error" box, and the Excel
-        /// instance already started stays open.
+        /// instance already started is quit.
         /// </summary>
         public void ExportToExcel(DataGridView dgView)
         {
@@ -287,9 +287,10 @@ namespace WindowsFormsAppClienteDescarga
             const string fontName = "Verdana";
             const int fontSize = 8;
 
+            Excel.Application excelapp = null;
             try
             {
-                Excel.Application excelapp = new Excel.Application();
+                excelapp = new Excel.Application();
                 Excel.Workbook excelworkbook = excelapp.Workbooks.Add(Type.Missing);
 
                 Excel.Worksheet excelWorksheet = (Excel.Worksheet)excelworkbook.ActiveSheet;
@@ -364,6 +365,9 @@ namespace WindowsFormsAppClienteDescarga
             }
             catch
             {
+                // The hidden instance started above is ended, so no Excel is left running.
+                if (excelapp != null)
+                    excelapp.Quit();
                 MessageBox.Show("Error");
             }
             finally

@@ -36,6 +36,9 @@ namespace Microsoft.Office.Interop.Excel
                 Console.WriteLine("Excel: " + ruta);
             }
         }
+
+        // Nothing runs apart from this object, so there is nothing to end.
+        public void Quit() { }
     }
 
     public class Workbooks
