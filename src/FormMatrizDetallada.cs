@@ -939,11 +939,13 @@ namespace WindowsFormsAppClienteDescarga
         }
 
         /// <summary>
-        /// Switching back to the summary view re-enables sending.
+        /// Switching back to the summary view re-enables sending. Either switch clears the grid,
+        /// whose rows belong to the other view, so they are neither mailed nor exported as it.
         /// </summary>
         private void radioButtonResumen_CheckedChanged(object sender, EventArgs e)
         {
             buttonEnviarCorreo.Enabled = true;
+            GridViewMatriz.DataSource = null;
         }
     }
 }

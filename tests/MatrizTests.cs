@@ -82,6 +82,9 @@ namespace Tests
                 grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
             Assert.Equal(14, grid.Rows.Count);
             Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["Archivo"].Value == "pago-0002.pdf");
+            Ayuda.Control<RadioButton>(forma, "radioButtonResumen").Checked = true;
+            Assert.Equal(0, grid.Rows.Count);
+            Assert.Empty(Ayuda.Clic(forma, "buttonEnviarCorreo"));
         }
 
         [Fact]
