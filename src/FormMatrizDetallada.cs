@@ -768,8 +768,7 @@ namespace WindowsFormsAppClienteDescarga
                     // not from the cc argument given here.
                     ccorreo("Aviso de Avance en Carga de Evidencias", vMensaje + vCorreo + pie, "avisos@example.com", "");
 
-                    // estado is set by ccorreo. It becomes false only when the send raised an
-                    // SmtpException.
+                    // estado is set by ccorreo. It becomes false only when the send failed.
                     if (estado == true)
                     {
                         MessageBox.Show(" Correo de reporte de evidencias enviado......");
@@ -918,15 +917,20 @@ namespace WindowsFormsAppClienteDescarga
             path.BodyEncoding = System.Text.Encoding.UTF8;
             path.IsBodyHtml = true;
 
-            // Only SmtpException is caught and turned into estado = false. Other exceptions, such
-            // as a malformed address rejected by To.Add, propagate to the caller.
+            // A failed send, an SmtpException or a message with no recipient, is turned into
+            // estado = false. A malformed address rejected by To.Add still propagates to the caller.
             try { smtp.Send(path); }
-            catch (SmtpException ex)
+            catch (Exception ex)
             {
                 estado = false;
                 merror = ex.Message.ToString();
                 MessageBox.Show("MENSAJE TRANSFERENCIA" + merror);
 
+            }
+            finally
+            {
+                path.Dispose();
+                smtp.Dispose();
             }
         }
 

@@ -11,7 +11,8 @@ namespace WindowsFormsAppClienteDescarga
     public class FormMatrizSeguimientoGlobal : Form
     {
         /// <summary>
-        /// Tracks the outcome of the last mail send. Only the SMTP catch writes false.
+        /// Tracks the outcome of the last mail send. ccorreo resets it to true before each attempt,
+        /// and only its catch writes false.
         /// </summary>
         private bool estado = true;
         private string merror;
@@ -819,9 +820,8 @@ namespace WindowsFormsAppClienteDescarga
                     // The cc argument is not read by ccorreo. The real recipients come from
                     // fnCargaCorreos for the selected candidate.
                     ccorreo("Aviso de Avance en Carga de Evidencias", StrMensaje1 + StrMensaje2 + StrTablaHtml + StrMensaje3, "avisos.usuario@correo.example", "");
-                    // estado starts true and only ccorreo's SMTP catch sets it to false. Nothing
-                    // here sets it back, so after one failed send every later send also reports
-                    // "Error".
+                    // ccorreo sets estado to true, and its catch sets it to false when this send
+                    // failed.
                     if (estado)
                     {
                         MessageBox.Show(" Correo de reporte de evidencias enviado......");
@@ -923,13 +923,14 @@ namespace WindowsFormsAppClienteDescarga
         }
         /// <summary>
         /// Sends an HTML UTF-8 mail. The To list is the clerk's address or addresses and the CC
-        /// list is the supervisor's. An SmtpException is caught, stored in merror and shown. Any
-        /// other exception, such as a bad address, goes to the caller.
+        /// list is the supervisor's. A failed send is caught, stored in merror and shown. A malformed
+        /// address still goes to the caller.
         /// </summary>
         public void ccorreo(string asunto, string mensaje, string cc, string ruta)
         {
             System.Net.Mail.MailMessage email = new System.Net.Mail.MailMessage();
             System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
+            estado = true;
 
             // Obtiene los correos del capturista y del supervisor del candidato
             int IdCandidato = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
@@ -953,15 +954,17 @@ namespace WindowsFormsAppClienteDescarga
 
             char[] delimiterChars = { ';' };
             // Several addresses may be packed in one field, separated by ';'. Each part is trimmed
-            // before it is added. Split keeps empty parts, so a trailing ';' yields an empty entry
-            // for MailAddressCollection.Add.
+            // before it is added. Split keeps empty parts, such as the one after a trailing ';' or
+            // an empty field, and those are skipped.
             string[] ListaToEnviarCorreo = ccCapturista.Split(delimiterChars);
             foreach (string correoTo in ListaToEnviarCorreo)
-                email.To.Add(correoTo.Trim());
+                if (correoTo.Trim() != "")
+                    email.To.Add(correoTo.Trim());
 
             string[] ListaCCEnviarCorreo = ccSupervisor.Split(delimiterChars);
             foreach (string correoCC in ListaCCEnviarCorreo)
-                email.CC.Add(correoCC.Trim());
+                if (correoCC.Trim() != "")
+                    email.CC.Add(correoCC.Trim());
 
 
             email.From = new System.Net.Mail.MailAddress("notificaciones@correo.example", "Notificaciones", System.Text.Encoding.UTF8);
@@ -981,12 +984,17 @@ namespace WindowsFormsAppClienteDescarga
                 smtp.Send(email);
                 return;
             }
-            catch (System.Net.Mail.SmtpException e)
+            catch (Exception e)
             {
                 estado = false;
                 merror = e.Message.ToString();
                 MessageBox.Show("MENSAJE TRANSFERENCIA" + merror);
                 return;
+            }
+            finally
+            {
+                email.Dispose();
+                smtp.Dispose();
             }
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using WindowsFormsAppClienteDescarga;
 using Xunit;
 
 namespace Tests
@@ -89,6 +91,20 @@ namespace Tests
             var libro = Ayuda.Libro();
             Assert.Equal(("background:#ADFF2F;", "3"), libro[1][5]);
             Assert.Equal(("", "1"), libro[2][3]);
+        }
+
+        [Fact]
+        public void ElAvisoPorCorreoSaltaLasDireccionesVacias()
+        {
+            Ayuda.Valor("UPDATE CorreoAviso SET Capturista = 'capturista.ana@example.com;', Supervisor = '' WHERE IdCandidato = 1");
+            Ayuda.Elige(forma, "comboBoxCandidato", "Ana López");
+            var correo = new DirectoryInfo(Path.Combine(Ayuda.Raiz, "run", "correo"));
+            var antes = correo.GetFiles().Length;
+            Assert.Empty(Ayuda.Mensajes(() => ((FormMatrizSeguimientoGlobal)forma).ccorreo("Aviso", "<p>Matriz</p>", "", "")));
+            Assert.Equal(antes + 1, correo.GetFiles().Length);
+            string texto = File.ReadAllText(correo.GetFiles().OrderBy(f => f.Name).Last().FullName);
+            Assert.Contains("To: capturista.ana@example.com\r\n", texto);
+            Assert.DoesNotContain("Cc:", texto);
         }
     }
 }
