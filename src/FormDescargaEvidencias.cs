@@ -262,65 +262,71 @@ namespace WindowsFormsAppClienteDescarga
 
         private void buttonDescargar_Click(object sender, EventArgs e)
         {
-            // Cursor and label are reset only at the end, so an exception during a read or write
-            // leaves the wait cursor and the "Descargando" label showing.
+            // Cursor and label are reset in the finally block, so an exception during a read or
+            // write does not leave the wait cursor and the "Descargando" label showing.
             this.Cursor = Cursors.WaitCursor;
             Descargando.Visible = true;
-            DataTable dtbl = new DataTable();
-            dtbl.Columns.AddRange(new DataColumn[] { new DataColumn("Id", typeof(int)) });
-            for (int row = 0; row < dataGridViewDescargaArchivos.Rows.Count; row++)
+            try
             {
-                // The selection column is read by position: column 0 must stay the "chk" checkbox
-                // column the designer adds before the data columns are bound.
-                int Descarga1 = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
-                if (Descarga1 == 1)
+                DataTable dtbl = new DataTable();
+                dtbl.Columns.AddRange(new DataColumn[] { new DataColumn("Id", typeof(int)) });
+                for (int row = 0; row < dataGridViewDescargaArchivos.Rows.Count; row++)
                 {
-                    // Column 1 is hidden in the grid but carries the record id every action uses;
-                    // keep it in that position if the query's columns change.
-                    int pid = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[1].Value);
-                    string CarpetaNombre = Convert.ToString(dataGridViewDescargaArchivos.Rows[row].Cells[2].Value);
-                    // The target folder is built from the grid's third column; a value containing
-                    // ".." or a rooted path could resolve outside C:/Evidencias/, so the check
-                    // below skips such rows instead of writing there.
-                    string CarpetaGuardar = @"C:/Evidencias/" + CarpetaNombre + "/";
-                    if (!EstaDentroDe(@"C:/Evidencias/", CarpetaGuardar))
-                        continue;
-                    // Flag 0 is sent when "Incluir Archivos Eliminados" is checked and 1
-                    // otherwise; the checkbox starts checked, so by default the wider set is
-                    // fetched.
-                    if (CheckBoxBorrados.Checked == true)
+                    // The selection column is read by position: column 0 must stay the "chk" checkbox
+                    // column the designer adds before the data columns are bound.
+                    int Descarga1 = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
+                    if (Descarga1 == 1)
                     {
-                        dtbl = CDLoad.fnCargaArchivosMatriz(pid, 0);
-                    }
-                    else
-                    {
-                        dtbl = CDLoad.fnCargaArchivosMatriz(pid, 1);
-                    }                    
-                    foreach (DataRow ItemDR in dtbl.Rows)
-                    {
-
-                        string Campo2 = ItemDR["IdRegistroUnico"].ToString();
-                        int IdRegistro = Convert.ToInt32(Campo2);
-                        byte[] data = GetById(IdRegistro);
-                        string NombreArchivo = GetNombreArchivoId(IdRegistro);
-                        // NombreArchivo comes from the database and may hold separators or "..",
-                        // so the full write path is checked again against the record's own folder,
-                        // not only the base.
-                        string writepath = CarpetaGuardar + NombreArchivo;
-                        if (!EstaDentroDe(CarpetaGuardar, writepath))
+                        // Column 1 is hidden in the grid but carries the record id every action uses;
+                        // keep it in that position if the query's columns change.
+                        int pid = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[1].Value);
+                        string CarpetaNombre = Convert.ToString(dataGridViewDescargaArchivos.Rows[row].Cells[2].Value);
+                        // The target folder is built from the grid's third column; a value containing
+                        // ".." or a rooted path could resolve outside C:/Evidencias/, so the check
+                        // below skips such rows instead of writing there.
+                        string CarpetaGuardar = @"C:/Evidencias/" + CarpetaNombre + "/";
+                        if (!EstaDentroDe(@"C:/Evidencias/", CarpetaGuardar))
                             continue;
-                        // The folder is created only when a file is about to be written, so
-                        // selected records with no files leave no empty folder behind.
-                        if (!Directory.Exists(CarpetaGuardar))
-                            Directory.CreateDirectory(CarpetaGuardar);
-                        // WriteAllBytes overwrites an existing file of the same name, so two
-                        // stored files sharing a name in one record leave only the last one read.
-                        File.WriteAllBytes(writepath, data);
+                        // Flag 0 is sent when "Incluir Archivos Eliminados" is checked and 1
+                        // otherwise; the checkbox starts checked, so by default the wider set is
+                        // fetched.
+                        if (CheckBoxBorrados.Checked == true)
+                        {
+                            dtbl = CDLoad.fnCargaArchivosMatriz(pid, 0);
+                        }
+                        else
+                        {
+                            dtbl = CDLoad.fnCargaArchivosMatriz(pid, 1);
+                        }                    
+                        foreach (DataRow ItemDR in dtbl.Rows)
+                        {
+
+                            string Campo2 = ItemDR["IdRegistroUnico"].ToString();
+                            int IdRegistro = Convert.ToInt32(Campo2);
+                            byte[] data = GetById(IdRegistro);
+                            string NombreArchivo = GetNombreArchivoId(IdRegistro);
+                            // NombreArchivo comes from the database and may hold separators or "..",
+                            // so the full write path is checked again against the record's own folder,
+                            // not only the base.
+                            string writepath = CarpetaGuardar + NombreArchivo;
+                            if (!EstaDentroDe(CarpetaGuardar, writepath))
+                                continue;
+                            // The folder is created only when a file is about to be written, so
+                            // selected records with no files leave no empty folder behind.
+                            if (!Directory.Exists(CarpetaGuardar))
+                                Directory.CreateDirectory(CarpetaGuardar);
+                            // WriteAllBytes overwrites an existing file of the same name, so two
+                            // stored files sharing a name in one record leave only the last one read.
+                            File.WriteAllBytes(writepath, data);
+                        }
                     }
                 }
             }
-            this.Cursor = Cursors.Default;
-            Descargando.Visible = false;
+            finally
+            {
+                this.Cursor = Cursors.Default;
+                Descargando.Visible = false;
+            }
         }
         #region Eventos Controles
         /// <summary>
