@@ -889,7 +889,7 @@ namespace WindowsFormsAppClienteDescarga
                     conn.Close();
                     // Output parameters are populated only after the command has finished, so this
                     // value is read after ExecuteNonQuery.
-                    return Convert.ToString(comm.Parameters["@pDoc"].Value.ToString());
+                    return comm.Parameters["@pDoc"].Value.ToString();
                 }
                 catch (Exception ex) { throw; }
             }

@@ -42,8 +42,8 @@ namespace WindowsFormsAppClienteDescarga
             {
                Incluir = -1;
             }
-            DateTime FechaInicial = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime FechaFinal = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime FechaInicial = dateTimePickerFechaInicial.Value;
+            DateTime FechaFinal = dateTimePickerFechaFinal.Value;
             dataGridViewDescargaArchivos.DataSource = null;
             // Dates go out as yyyy-MM-dd so the server receives them in the same format whatever
             // the machine's regional settings.
@@ -83,8 +83,8 @@ namespace WindowsFormsAppClienteDescarga
             {
                 Incluir = -1;
             }
-            DateTime FechaInicial = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime FechaFinal = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime FechaInicial = dateTimePickerFechaInicial.Value;
+            DateTime FechaFinal = dateTimePickerFechaFinal.Value;
             dataGridViewDescargaArchivos.DataSource = null;
             dataGridViewDescargaArchivos.DataSource = CDLoad.fnCargaListadoCarpetas(comboBoxPeriodo.SelectedValue.ToString(), comboBoxEstado.SelectedValue.ToString(), comboBoxCandidatura.SelectedValue.ToString(), comboBoxDistrito.SelectedValue.ToString(), comboBoxCandidato.SelectedValue.ToString(), comboBoxConcepto.SelectedValue.ToString(), comboBoxTipoGasto.SelectedValue.ToString(), comboBoxDocumento.SelectedValue.ToString(), FechaInicial.ToString("yyyy-MM-dd"), FechaFinal.ToString("yyyy-MM-dd"), IdUsuarioGlobal, Incluir);
             dataGridViewDescargaArchivos.Columns[0].ReadOnly = false;

@@ -41,8 +41,8 @@ namespace WindowsFormsAppClienteDescarga
             int pCancelados = 0;
             if (checkBoxCancelados.Checked == true)
             { pCancelados = -1; }
-            DateTime pFechaIni = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime pFechaFin = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime pFechaIni = dateTimePickerFechaInicial.Value;
+            DateTime pFechaFin = dateTimePickerFechaFinal.Value;
             String pPeriodo = comboBoxPeriodo.SelectedValue.ToString();
             // An empty period value is sent as "0".
             if (pPeriodo == "")
@@ -112,8 +112,8 @@ namespace WindowsFormsAppClienteDescarga
             int pCancelados = 0;
             if (checkBoxCancelados.Checked == true)
             { pCancelados = -1; }
-            DateTime pFechaIni = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime pFechaFin = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime pFechaIni = dateTimePickerFechaInicial.Value;
+            DateTime pFechaFin = dateTimePickerFechaFinal.Value;
             String pPeriodo = comboBoxPeriodo.SelectedValue.ToString();
             if (pPeriodo == "")
             { pPeriodo = "0"; }
@@ -923,7 +923,7 @@ namespace WindowsFormsAppClienteDescarga
             catch (Exception ex)
             {
                 estado = false;
-                merror = ex.Message.ToString();
+                merror = ex.Message;
                 MessageBox.Show("MENSAJE TRANSFERENCIA" + merror);
 
             }

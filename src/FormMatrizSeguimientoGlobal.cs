@@ -47,8 +47,8 @@ namespace WindowsFormsAppClienteDescarga
                 // The checked state is sent as -1, not 1, and unchecked as 0.
                 Cancelado = -1;
             }
-            DateTime DtInicio = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime DtFinal = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime DtInicio = dateTimePickerFechaInicial.Value;
+            DateTime DtFinal = dateTimePickerFechaFinal.Value;
             // SelectedValue.ToString throws when nothing is selected. An empty value is sent as
             // "0".
             string IdPeriodo = comboBoxPeriodo.SelectedValue.ToString();
@@ -123,8 +123,8 @@ namespace WindowsFormsAppClienteDescarga
                 // "Solo Pagos" is passed as the code "175", and unchecked as "0".
                 SolopPagos = "175";
             }
-            DateTime DtInicio = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime DtFinal = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime DtInicio = dateTimePickerFechaInicial.Value;
+            DateTime DtFinal = dateTimePickerFechaFinal.Value;
             string IdPeriodo = comboBoxPeriodo.SelectedValue.ToString();
             if (IdPeriodo == "")
             {
@@ -162,8 +162,8 @@ namespace WindowsFormsAppClienteDescarga
             {
                 SolopPagos = "175";
             }
-            DateTime DtInicio = Convert.ToDateTime(dateTimePickerFechaInicial.Value);
-            DateTime DtFinal = Convert.ToDateTime(dateTimePickerFechaFinal.Value);
+            DateTime DtInicio = dateTimePickerFechaInicial.Value;
+            DateTime DtFinal = dateTimePickerFechaFinal.Value;
             string IdPeriodo = comboBoxPeriodo.SelectedValue.ToString();
             if (IdPeriodo == "")
             {
@@ -987,7 +987,7 @@ namespace WindowsFormsAppClienteDescarga
             catch (Exception e)
             {
                 estado = false;
-                merror = e.Message.ToString();
+                merror = e.Message;
                 MessageBox.Show("MENSAJE TRANSFERENCIA" + merror);
                 return;
             }
@@ -1027,7 +1027,7 @@ namespace WindowsFormsAppClienteDescarga
                 // 3 days 23 hours gives 3 and passes. The pickers keep their time of day, so the
                 // result depends on it. A negative span, where the end comes before the start,
                 // always passes.
-                int days = (int)difference.Days;
+                int days = difference.Days;
                 if (days > 3)
                 {
                     MessageBox.Show("Solo se permiten rangos de consulta de maximo 3 dias...");
