@@ -268,8 +268,7 @@ namespace WindowsFormsAppClienteDescarga
             Descargando.Visible = true;
             try
             {
-                DataTable dtbl = new DataTable();
-                dtbl.Columns.AddRange(new DataColumn[] { new DataColumn("Id", typeof(int)) });
+                DataTable dtbl;
                 for (int row = 0; row < dataGridViewDescargaArchivos.Rows.Count; row++)
                 {
                     // The selection column is read by position: column 0 must stay the "chk" checkbox
@@ -301,8 +300,7 @@ namespace WindowsFormsAppClienteDescarga
                         foreach (DataRow ItemDR in dtbl.Rows)
                         {
 
-                            string Campo2 = ItemDR["IdRegistroUnico"].ToString();
-                            int IdRegistro = Convert.ToInt32(Campo2);
+                            int IdRegistro = Convert.ToInt32(ItemDR["IdRegistroUnico"]);
                             byte[] data = GetById(IdRegistro);
                             string NombreArchivo = GetNombreArchivoId(IdRegistro);
                             // NombreArchivo comes from the database and may hold separators or "..",

@@ -789,7 +789,6 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         public static string ConvertToHtmlFile(DataTable targetTable)
         {
-            string strHtmlBody = "";
             if (targetTable == null)
             {
                 throw new ArgumentNullException("targetTable");
@@ -865,9 +864,7 @@ namespace WindowsFormsAppClienteDescarga
 
             htmlDocBuilder.Append("</body>");
             htmlDocBuilder.Append("</html>");
-            strHtmlBody = htmlDocBuilder.ToString();
-
-            return strHtmlBody;
+            return htmlDocBuilder.ToString();
         }
         /// <summary>
         /// Sends the HTML body to the candidate's capturers, with supervisors on CC. estado is
@@ -882,8 +879,7 @@ namespace WindowsFormsAppClienteDescarga
             // The candidate id comes from the combo again, so the combo must still hold the
             // candidate whose matrix was loaded.
             int pIdCandidatura = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
-            DataTable correos = new DataTable();
-            correos = CDLoad.fnCargaCorreos(pIdCandidatura);
+            DataTable correos = CDLoad.fnCargaCorreos(pIdCandidatura);
             String correocapturista = "";
             String correocc = "";
 
@@ -895,15 +891,13 @@ namespace WindowsFormsAppClienteDescarga
                 correocc = (row["Supervisor"]).ToString();
             }
 
-            string tocorreo = correocapturista;
-            string ccopiacorreo = correocc;
             // Address fields may hold several addresses separated by ';'. Blank entries, such as a
             // trailing ';', are skipped after trimming.
-            string[] arrto = tocorreo.Split(';');
+            string[] arrto = correocapturista.Split(';');
             foreach (string i in arrto)
                 if (i.Trim() != "")
                     path.To.Add(i.Trim());
-            string[] arrcc = ccopiacorreo.Split(';');
+            string[] arrcc = correocc.Split(';');
             foreach (string i in arrcc)
                 if (i.Trim() != "")
                     path.CC.Add(i.Trim());

@@ -836,13 +836,12 @@ namespace WindowsFormsAppClienteDescarga
             }
         }
         /// <summary>
-        /// Returns the HTML markup as a string; nothing is written to disk despite the variable
+        /// Returns the HTML markup as a string; nothing is written to disk despite the method's
         /// name. A null table throws ArgumentNullException. Cell text is appended as is, without
         /// HTML encoding.
         /// </summary>
         public static string ConvertToHtmlFile(DataTable targetTable)
         {
-            string FileName = "";
             if (targetTable == null)
             {
                 throw new ArgumentNullException("targetTable");
@@ -879,8 +878,7 @@ namespace WindowsFormsAppClienteDescarga
                 stringBuilder.Append("<tr align='left' valign='top'>");
                 foreach (DataColumn column in targetTable.Columns)
                 {
-                    string FilaContenido;
-                    FilaContenido = row[column].ToString();
+                    string FilaContenido = row[column].ToString();
                     // These names are compared with case-sensitive string equality against the
                     // DataTable column names. Only columns matching one of them exactly are left
                     // uncoloured.
@@ -917,9 +915,7 @@ namespace WindowsFormsAppClienteDescarga
             stringBuilder.Append("</body>");
             stringBuilder.Append("</html>");
 
-            FileName = stringBuilder.ToString();
-
-            return FileName;
+            return stringBuilder.ToString();
         }
         /// <summary>
         /// Sends an HTML UTF-8 mail. The To list is the clerk's address or addresses and the CC
@@ -934,8 +930,7 @@ namespace WindowsFormsAppClienteDescarga
 
             // Obtiene los correos del capturista y del supervisor del candidato
             int IdCandidato = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
-            DataTable dt = new DataTable();
-            dt = CDLoad.fnCargaCorreos(IdCandidato);
+            DataTable dt = CDLoad.fnCargaCorreos(IdCandidato);
             string CapturistaCorreo = "";
             string SupervisorCorreo = "";
             // Every row overwrites the two addresses, so when several rows come back only the last
@@ -946,22 +941,16 @@ namespace WindowsFormsAppClienteDescarga
                 SupervisorCorreo = dr["Supervisor"].ToString();
             }
 
-            string ccCapturista;
-            ccCapturista = CapturistaCorreo;
-
-            string ccSupervisor;
-            ccSupervisor = SupervisorCorreo;
-
             char[] delimiterChars = { ';' };
             // Several addresses may be packed in one field, separated by ';'. Each part is trimmed
             // before it is added. Split keeps empty parts, such as the one after a trailing ';' or
             // an empty field, and those are skipped.
-            string[] ListaToEnviarCorreo = ccCapturista.Split(delimiterChars);
+            string[] ListaToEnviarCorreo = CapturistaCorreo.Split(delimiterChars);
             foreach (string correoTo in ListaToEnviarCorreo)
                 if (correoTo.Trim() != "")
                     email.To.Add(correoTo.Trim());
 
-            string[] ListaCCEnviarCorreo = ccSupervisor.Split(delimiterChars);
+            string[] ListaCCEnviarCorreo = SupervisorCorreo.Split(delimiterChars);
             foreach (string correoCC in ListaCCEnviarCorreo)
                 if (correoCC.Trim() != "")
                     email.CC.Add(correoCC.Trim());
