@@ -168,12 +168,12 @@ namespace WindowsFormsAppClienteDescarga
         /// The flag is raised while every row's checkbox is set to match the header box;
         /// RefreshEdit pushes the change into a cell that is currently being edited.
         /// </summary>
-        private void HeaderCheckBoxClick(CheckBox HChekBox)
+        private void HeaderCheckBoxClick(CheckBox HCheckBox)
         {
             IsHeaderCheckBoxClicked = true;
 
             foreach (DataGridViewRow Row in dataGridViewDescargaArchivos.Rows)
-                ((DataGridViewCheckBoxCell)Row.Cells["chk"]).Value = HChekBox.Checked;
+                ((DataGridViewCheckBoxCell)Row.Cells["chk"]).Value = HCheckBox.Checked;
 
             dataGridViewDescargaArchivos.RefreshEdit();
             IsHeaderCheckBoxClicked = false;
@@ -273,8 +273,8 @@ namespace WindowsFormsAppClienteDescarga
                 {
                     // The selection column is read by position: column 0 must stay the "chk" checkbox
                     // column the designer adds before the data columns are bound.
-                    int Descarga1 = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
-                    if (Descarga1 == 1)
+                    int Seleccionado = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
+                    if (Seleccionado == 1)
                     {
                         // Column 1 is hidden in the grid but carries the record id every action uses;
                         // keep it in that position if the query's columns change.
@@ -401,11 +401,11 @@ namespace WindowsFormsAppClienteDescarga
             comboBoxDocumento.DataSource = CDLoad.fnCargaDocumento(pIdEvento, pIdConcepto, pIdCandidato);
         }
 
-        protected void CargaEstadoCandidatura(int pIdUsuario, string pIdCandoidatura)
+        protected void CargaEstadoCandidatura(int pIdUsuario, string pIdCandidatura)
         {
             comboBoxEstado.DisplayMember = "Estado";
             comboBoxEstado.ValueMember = "IdEstado";
-            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
+            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandidatura);
         }
         #endregion
         #region Logica de cuando cambia las comboBox
@@ -416,8 +416,8 @@ namespace WindowsFormsAppClienteDescarga
         {
             if (comboBoxCandidatura.SelectedValue != null)
             {
-                string Dato = comboBoxCandidatura.SelectedValue.ToString();
-                CargaEstadoCandidatura(IdUsuarioGlobal, Dato);
+                string DatoCandidatura = comboBoxCandidatura.SelectedValue.ToString();
+                CargaEstadoCandidatura(IdUsuarioGlobal, DatoCandidatura);
             }
         }
 
@@ -425,10 +425,10 @@ namespace WindowsFormsAppClienteDescarga
         {
            if (comboBoxConcepto.SelectedValue != null)
            {
-               string Dato = comboBoxConcepto.SelectedValue.ToString();
+               string DatoConcepto = comboBoxConcepto.SelectedValue.ToString();
                // The candidate combo must already have a value; a null there throws here.
                string DatoCandidato = comboBoxCandidato.SelectedValue.ToString();
-               CargaConceptoTipoGasto(Dato, DatoCandidato);
+               CargaConceptoTipoGasto(DatoConcepto, DatoCandidato);
            }
        }
 
@@ -449,8 +449,8 @@ namespace WindowsFormsAppClienteDescarga
         {
             if (comboBoxCandidato.SelectedValue != null)
             {
-                string Dato = comboBoxCandidato.SelectedValue.ToString();
-                CargaConcepto(Dato);
+                string DatoCandidato = comboBoxCandidato.SelectedValue.ToString();
+                CargaConcepto(DatoCandidato);
             }
         }
 
@@ -458,11 +458,11 @@ namespace WindowsFormsAppClienteDescarga
         {
             if (comboBoxEstado.SelectedValue != null)
             {
-                string Dato = comboBoxEstado.SelectedValue.ToString();
+                string DatoEstado = comboBoxEstado.SelectedValue.ToString();
                 // District depends on both candidacy and state, so the candidacy combo must be
                 // filled before the state selection changes.
-                string Dato2 = comboBoxCandidatura.SelectedValue.ToString();
-                CargaDistrito(Dato2, Dato, Convert.ToString(IdUsuarioGlobal));
+                string DatoCandidatura = comboBoxCandidatura.SelectedValue.ToString();
+                CargaDistrito(DatoCandidatura, DatoEstado, Convert.ToString(IdUsuarioGlobal));
             }
         }
 
@@ -472,10 +472,10 @@ namespace WindowsFormsAppClienteDescarga
             {
                 // Candidates are filtered by candidacy, state and district together; each parent
                 // combo must hold a value.
-                string Dato = comboBoxCandidatura.SelectedValue.ToString();
-                string Dato2 = comboBoxEstado.SelectedValue.ToString();
-                string Dato3 = comboBoxDistrito.SelectedValue.ToString();
-                CargaCandidato(Dato, Dato2, Dato3, IdUsuarioGlobal);
+                string DatoCandidatura = comboBoxCandidatura.SelectedValue.ToString();
+                string DatoEstado = comboBoxEstado.SelectedValue.ToString();
+                string DatoDistrito = comboBoxDistrito.SelectedValue.ToString();
+                CargaCandidato(DatoCandidatura, DatoEstado, DatoDistrito, IdUsuarioGlobal);
             }
         }
         #endregion
@@ -490,8 +490,8 @@ namespace WindowsFormsAppClienteDescarga
         {
             for (int row = 0; row < dataGridViewDescargaArchivos.Rows.Count; row++)
             {
-                int Descarga1 = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
-                if (Descarga1 == 1)
+                int Seleccionado = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
+                if (Seleccionado == 1)
                 {
                     int pid = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[1].Value);
                     //carga en INE
@@ -510,8 +510,8 @@ namespace WindowsFormsAppClienteDescarga
         {
             for (int row = 0; row < dataGridViewDescargaArchivos.Rows.Count; row++)
             {
-                int Descarga1 = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
-                if (Descarga1 == 1)
+                int Seleccionado = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[0].Value);
+                if (Seleccionado == 1)
                 {
                     int pid = Convert.ToInt32(dataGridViewDescargaArchivos.Rows[row].Cells[1].Value);
 
