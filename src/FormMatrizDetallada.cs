@@ -136,21 +136,21 @@ namespace WindowsFormsAppClienteDescarga
             {
                 Microsoft.Office.Interop.Excel.Application exc = new Excel.Application();
                 exc.Workbooks.Add(true);
-                int indiceColuma = 0;
+                int indiceColumna = 0;
                 foreach (DataGridViewColumn columnas in datalistado.Columns)
                 {
-                    indiceColuma++;
-                    exc.Cells[1, indiceColuma] = columnas.Name;
+                    indiceColumna++;
+                    exc.Cells[1, indiceColumna] = columnas.Name;
                 }
                 int indiceFila = 0;
                 foreach (DataGridViewRow row in datalistado.Rows)
                 {
                     indiceFila++;
-                    indiceColuma = 0;
+                    indiceColumna = 0;
                     foreach (DataGridViewColumn columna in datalistado.Columns)
                     {
-                        indiceColuma++;
-                        exc.Cells[indiceFila + 1, indiceColuma] = row.Cells[columna.Name].Value;
+                        indiceColumna++;
+                        exc.Cells[indiceFila + 1, indiceColumna] = row.Cells[columna.Name].Value;
                     }
                 }
                 exc.Visible = true;
@@ -226,11 +226,11 @@ namespace WindowsFormsAppClienteDescarga
             comboBoxCandidato.ValueMember = "IdCandidato";
             comboBoxCandidato.DataSource = CDLoad.fnCargaCandidato(pIdCandidatura, pIdEstado, pIDdistrito, IdUsuario);
         }
-        protected void CargaEstadoCandidatura(int pIdUsuario, String pIdCandoidatura)
+        protected void CargaEstadoCandidatura(int pIdUsuario, String pIdCandidatura)
         {
             comboBoxEstado.DisplayMember = "Estado";
             comboBoxEstado.ValueMember = "IdEstado";
-            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
+            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandidatura);
         }
 
   
@@ -344,8 +344,8 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         private void GridViewMatriz_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            DataGridView a = sender as DataGridView;
-            if (a.Columns[e.ColumnIndex].Name == "Factura")
+            DataGridView datalistado = sender as DataGridView;
+            if (datalistado.Columns[e.ColumnIndex].Name == "Factura")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -365,7 +365,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "XML")
+            if (datalistado.Columns[e.ColumnIndex].Name == "XML")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -383,7 +383,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Pago")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Pago")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -401,7 +401,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Contrato")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Contrato")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -419,7 +419,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Aviso Contr")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Aviso Contr")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -437,7 +437,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Audio/Video")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Audio/Video")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -455,7 +455,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Imagen/Foto")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Imagen/Foto")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -473,7 +473,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Hoja Mem")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Hoja Mem")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -491,7 +491,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Cred Elec")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Cred Elec")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -509,7 +509,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Recibo Int")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Recibo Int")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -527,7 +527,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Permiso Coloc")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Permiso Coloc")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -545,7 +545,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Kardex")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Kardex")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -563,7 +563,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Relación Porm")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Relación Porm")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -581,7 +581,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Cotización")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Cotización")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -599,7 +599,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Expediente")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Expediente")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -617,7 +617,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Otros")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Otros")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -635,7 +635,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "REL")
+            if (datalistado.Columns[e.ColumnIndex].Name == "REL")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -653,7 +653,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Estado Cta")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Estado Cta")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -671,7 +671,7 @@ namespace WindowsFormsAppClienteDescarga
                     e.CellStyle.ForeColor = Color.Black;
                 }
             }
-            if (a.Columns[e.ColumnIndex].Name == "Acuse")
+            if (datalistado.Columns[e.ColumnIndex].Name == "Acuse")
             {
                 if (e.Value.ToString().Equals("0"))
                 {
@@ -748,7 +748,7 @@ namespace WindowsFormsAppClienteDescarga
                 if (GridViewMatriz.RowCount > 0)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    int pIdCandidatura = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
+                    int pIdCandidato = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
 
                     String vCorreo = ConvertToHtmlFile(DataTableMatriz);
                     String vMensaje;
@@ -872,14 +872,14 @@ namespace WindowsFormsAppClienteDescarga
         /// </summary>
         public void ccorreo(string asunto, string mensaje, string cc, string ruta)
         {
-            MailMessage path = new MailMessage();
+            MailMessage email = new MailMessage();
             SmtpClient smtp = new SmtpClient();
             estado = true;
 
             // The candidate id comes from the combo again, so the combo must still hold the
             // candidate whose matrix was loaded.
-            int pIdCandidatura = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
-            DataTable correos = CDLoad.fnCargaCorreos(pIdCandidatura);
+            int pIdCandidato = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
+            DataTable correos = CDLoad.fnCargaCorreos(pIdCandidato);
             String correocapturista = "";
             String correocc = "";
 
@@ -894,26 +894,26 @@ namespace WindowsFormsAppClienteDescarga
             // Address fields may hold several addresses separated by ';'. Blank entries, such as a
             // trailing ';', are skipped after trimming.
             string[] arrto = correocapturista.Split(';');
-            foreach (string i in arrto)
-                if (i.Trim() != "")
-                    path.To.Add(i.Trim());
+            foreach (string correoTo in arrto)
+                if (correoTo.Trim() != "")
+                    email.To.Add(correoTo.Trim());
             string[] arrcc = correocc.Split(';');
-            foreach (string i in arrcc)
-                if (i.Trim() != "")
-                    path.CC.Add(i.Trim());
+            foreach (string correoCC in arrcc)
+                if (correoCC.Trim() != "")
+                    email.CC.Add(correoCC.Trim());
 
             // The sender display name and the subject use UTF-8 so accented Spanish text survives
             // transport.
-            path.From = new MailAddress("notificaciones@example.com", "Notificaciones", System.Text.Encoding.UTF8);
-            path.Subject = asunto;
-            path.SubjectEncoding = System.Text.Encoding.UTF8;
-            path.Body = mensaje;
-            path.BodyEncoding = System.Text.Encoding.UTF8;
-            path.IsBodyHtml = true;
+            email.From = new MailAddress("notificaciones@example.com", "Notificaciones", System.Text.Encoding.UTF8);
+            email.Subject = asunto;
+            email.SubjectEncoding = System.Text.Encoding.UTF8;
+            email.Body = mensaje;
+            email.BodyEncoding = System.Text.Encoding.UTF8;
+            email.IsBodyHtml = true;
 
             // A failed send, an SmtpException or a message with no recipient, is turned into
             // estado = false. A malformed address rejected by To.Add still propagates to the caller.
-            try { smtp.Send(path); }
+            try { smtp.Send(email); }
             catch (Exception ex)
             {
                 estado = false;
@@ -923,7 +923,7 @@ namespace WindowsFormsAppClienteDescarga
             }
             finally
             {
-                path.Dispose();
+                email.Dispose();
                 smtp.Dispose();
             }
         }
