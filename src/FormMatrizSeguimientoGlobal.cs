@@ -117,11 +117,11 @@ namespace WindowsFormsAppClienteDescarga
             {
                 Cancelado = -1;
             }
-            string SolopPagos = "0";
+            string SoloPagos = "0";
             if (checkBoxSoloPagos.Checked == true)
             {
                 // "Solo Pagos" is passed as the code "175", and unchecked as "0".
-                SolopPagos = "175";
+                SoloPagos = "175";
             }
             DateTime DtInicio = dateTimePickerFechaInicial.Value;
             DateTime DtFinal = dateTimePickerFechaFinal.Value;
@@ -140,7 +140,7 @@ namespace WindowsFormsAppClienteDescarga
             // Unbinding before the reload lets the grid rebuild its columns for a table whose
             // shape may differ from the last one.
             GridViewMatriz.DataSource = null;
-            DataTableMatriz = CDLoad.fnCargaMatrizDetalleSeguimoento(IdCandidato, IdPeriodo, DtInicio.ToString("yyyy-MM-dd"), DtFinal.ToString("yyyy-MM-dd"), Cancelado, IdEstado, SolopPagos);
+            DataTableMatriz = CDLoad.fnCargaMatrizDetalleSeguimoento(IdCandidato, IdPeriodo, DtInicio.ToString("yyyy-MM-dd"), DtFinal.ToString("yyyy-MM-dd"), Cancelado, IdEstado, SoloPagos);
             GridViewMatriz.DataSource = DataTableMatriz;
             GridViewMatriz.Columns["CONCEPTO"].Width = 150;
             GridViewMatriz.Columns["Tipo de Gasto"].Width = 150;
@@ -157,10 +157,10 @@ namespace WindowsFormsAppClienteDescarga
             {
                 Cancelado = -1;
             }
-            string SolopPagos = "0";
+            string SoloPagos = "0";
             if (checkBoxSoloPagos.Checked == true)
             {
-                SolopPagos = "175";
+                SoloPagos = "175";
             }
             DateTime DtInicio = dateTimePickerFechaInicial.Value;
             DateTime DtFinal = dateTimePickerFechaFinal.Value;
@@ -176,7 +176,7 @@ namespace WindowsFormsAppClienteDescarga
                 IdEstado = "-1";
             }
             GridViewMatriz.DataSource = null;
-            DataTableMatriz = CDLoad.fnCargaMatrizDetalleResumen(IdCandidato, IdPeriodo, DtInicio.ToString("yyyy-MM-dd"), DtFinal.ToString("yyyy-MM-dd"), Cancelado, IdEstado, SolopPagos);
+            DataTableMatriz = CDLoad.fnCargaMatrizDetalleResumen(IdCandidato, IdPeriodo, DtInicio.ToString("yyyy-MM-dd"), DtFinal.ToString("yyyy-MM-dd"), Cancelado, IdEstado, SoloPagos);
             GridViewMatriz.DataSource = DataTableMatriz;
             // The column widths are set only when radioButtonDetalle is checked. The query handler
             // calls this method only when it is not checked, so the widths are not set on that
@@ -200,24 +200,24 @@ namespace WindowsFormsAppClienteDescarga
                 Excel.Application exApp = new Excel.Application();
                 //Añadimos el Libro al programa, y la hoja al libro
                 exApp.Workbooks.Add(true);
-                Int32 cont1 = 0;
+                Int32 indiceColumna = 0;
                 //recorremos todas las Columnas del DatagridView
                 foreach (DataGridViewColumn Col in datalistado.Columns)
                 {   //Llenamos la fila 1 con el nombre de las Columnas.
-                    cont1++;
-                    exApp.Cells[1, cont1] = Col.Name;
+                    indiceColumna++;
+                    exApp.Cells[1, indiceColumna] = Col.Name;
                 }
-                Int32 cont2 = 0;
+                Int32 indiceFila = 0;
                 //recorremos todas las filas y por cada fila
                 foreach (DataGridViewRow row in datalistado.Rows)
                 {  //recorremos todas las columnas y extraemos los valores de las celdas
-                    cont2++;
-                    cont1 = 0;
+                    indiceFila++;
+                    indiceColumna = 0;
                     foreach (DataGridViewColumn Col in datalistado.Columns)
                     {
-                        cont1++;
-                        // cont2 + 1 leaves row 1 for the headers written above.
-                        exApp.Cells[cont2 + 1, cont1] = row.Cells[Col.Name].Value;
+                        indiceColumna++;
+                        // indiceFila + 1 leaves row 1 for the headers written above.
+                        exApp.Cells[indiceFila + 1, indiceColumna] = row.Cells[Col.Name].Value;
                     }
                 }
                 //Hacemos visible el libro Excel Generado
@@ -269,11 +269,11 @@ namespace WindowsFormsAppClienteDescarga
         /// <summary>
         /// Binds the states for this user. The form reads IdEstado through SelectedValue.
         /// </summary>
-        protected void CargaEstadoCandidatura(int pIdUsuario, string pIdCandoidatura)
+        protected void CargaEstadoCandidatura(int pIdUsuario, string pIdCandidatura)
         {
             comboBoxEstado.DisplayMember = "Estado";
             comboBoxEstado.ValueMember = "IdEstado";
-            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandoidatura);
+            comboBoxEstado.DataSource = CDLoad.fnCargaEstadoCandidatura(pIdUsuario, pIdCandidatura);
         }
 
         /// <summary>
@@ -878,24 +878,24 @@ namespace WindowsFormsAppClienteDescarga
                 stringBuilder.Append("<tr align='left' valign='top'>");
                 foreach (DataColumn column in targetTable.Columns)
                 {
-                    string FilaContenido = row[column].ToString();
+                    string ValorCelda = row[column].ToString();
                     // These names are compared with case-sensitive string equality against the
                     // DataTable column names. Only columns matching one of them exactly are left
                     // uncoloured.
                     if (column.ColumnName != "Concepto" & column.ColumnName != "Tipo de Gasto" & column.ColumnName != "Agrupador")
                     {
                         // Here the colour test is exact equality, as in the grid.
-                        if (FilaContenido == "0")
+                        if (ValorCelda == "0")
                         {
                             stringBuilder.Append("<td align='left' valign='top' bgcolor='Salmon' >");
                         }
-                        if (FilaContenido == "-1")
+                        if (ValorCelda == "-1")
                         {
                             stringBuilder.Append("<td align='left' valign='top'  bgcolor='White' color='White' >");
                         }
                         // This branch receives every value that is neither exactly 0 nor exactly
                         // -1, empty text included, so an empty cell is mailed as green.
-                        if (FilaContenido != "-1" & FilaContenido != "0")
+                        if (ValorCelda != "-1" & ValorCelda != "0")
                         {
                             stringBuilder.Append("<td align='left' valign='top'  bgcolor='GreenYellow' >");
                         }
