@@ -801,7 +801,7 @@ namespace WindowsFormsAppClienteDescarga
                     // happens before any mail is built.
                     int IdCandidato = Convert.ToInt32(comboBoxCandidato.SelectedValue.ToString());
                     string StrTablaHtml = ConvertToHtmlFile(DataTableMatriz);
-                    string StrMensaje1 = "La siguiente tabla muestra la matriz de evidencias reportadas en la campaña." +
+                    string StrMensaje = "La siguiente tabla muestra la matriz de evidencias reportadas en la campaña." +
                                          "<br/>" +
                                             "Para el candidato : "+ comboBoxCandidato.Text +
                                          "<br/>" +
@@ -810,16 +810,16 @@ namespace WindowsFormsAppClienteDescarga
                                          "Las celdas en color verde son las evidencias capturadas para el Tipo de Gasto y Documento." +
                                          "<br/>" +
                                          "Nota: Las evidencias: ACUSE DE CANCELACIÓN SAT, AVISO DE CONTRATACIÓN Y OTRAS EVIDENCIAS son Opcionales.";
-                    string StrMensaje2 =
+                    string StrSeparacion =
                                          "<br/>" +
                                          "<br/>" ;
-                    string StrMensaje3 = "<br/>" +
+                    string StrPie = "<br/>" +
                                          "El correo emisor es solo de notificación y no acepta respuestas." +
                                          "<br/>" +
                                          "Favor de contactar a su supervisor o enlace contable para dudas o comentarios respecto a la información enviada.";
                     // The cc argument is not read by ccorreo. The real recipients come from
                     // fnCargaCorreos for the selected candidate.
-                    ccorreo("Aviso de Avance en Carga de Evidencias", StrMensaje1 + StrMensaje2 + StrTablaHtml + StrMensaje3, "avisos.usuario@correo.example", "");
+                    ccorreo("Aviso de Avance en Carga de Evidencias", StrMensaje + StrSeparacion + StrTablaHtml + StrPie, "avisos.usuario@correo.example", "");
                     // ccorreo sets estado to true, and its catch sets it to false when this send
                     // failed.
                     if (estado)
