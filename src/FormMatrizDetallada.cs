@@ -267,7 +267,6 @@ namespace WindowsFormsAppClienteDescarga
                 hRange.Font.Bold = true;
                 hRange.Interior.Color = ColorTranslator.ToOle(Color.Silver);
 
-                Color cambiocolor;
                 Excel.Range dRange;
 
                 // Grid row j and column i map to sheet cell (j + 2, i + 1). For example, grid cell
@@ -281,7 +280,6 @@ namespace WindowsFormsAppClienteDescarga
                         // throws, and the catch below reports it as "Error".
                         wSheet.Cells[j + 2, i + 1] = dgView.Rows[j].Cells[i].Value.ToString();
 
-                        cambiocolor = dgView.Rows[j].Cells[i].Style.BackColor;
                         dRange = (Excel.Range)wSheet.Cells[j + 2, i + 1];
 
                         // Colouring is applied only in summary mode, and only from the fourth

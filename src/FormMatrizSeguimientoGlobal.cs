@@ -329,7 +329,6 @@ namespace WindowsFormsAppClienteDescarga
                         // column 0 goes to cell (2,1). Value.ToString throws on a null cell, and
                         // the outer catch turns that into the "Error" box.
                         excelWorksheet.Cells[i + 2, j + 1] = dgView.Rows[i].Cells[j].Value.ToString();
-                        Color color = dgView.Rows[i].Cells[j].Style.BackColor;
                         Excel.Range range = (Excel.Range)excelWorksheet.Cells[i + 2, j + 1];
                         if (radioButtonConteo.Checked == true)
                         {
